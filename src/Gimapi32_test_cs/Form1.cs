@@ -90,6 +90,8 @@ namespace Gimapi32_test_cs
                 int x2 = 0;
 
                 Gimapi32.gmCOGetInfo(ref localGmRec, ref xlongNom, oFlags, ref x1, ref x2);
+                MessageBox.Show(string.Format("Sat. Pos = {0}\nMethod = {1}\nBoresights = {2}\nContours = {3}",
+                    xlongNom, oFlags, x1, x2));
             }
         }
 
@@ -602,6 +604,7 @@ namespace Gimapi32_test_cs
             OleDbDataReader SpsReader = cmd_Sps.ExecuteReader();
 
             int count = 0;
+            int orientDiffCount = 0;
 
             // count includes every SPS row read, whether or not a matching diagram is found.
             while (SpsReader.Read())
@@ -636,6 +639,10 @@ namespace Gimapi32_test_cs
                 Gimapi32.gmCOGetEllipse(ref findrec, ref lat, ref lon, ref maj, ref min, ref orient, ref rot, ref rot_acc, ref pnt_acc, pattern);
 
                 float SpsOrient = SpsReader.GetFloat(SpsReader.GetOrdinal("orient"));
+                if (SpsOrient != orient)
+                {
+                    orientDiffCount++;
+                }
 
                 count++;
             }
@@ -646,7 +653,7 @@ namespace Gimapi32_test_cs
 
             var EndTime = System.DateTime.Now;
 
-            MessageBox.Show(StartTime.ToLongTimeString() + "\n" + EndTime.ToLongTimeString() + "\n" + count.ToString());
+            MessageBox.Show(StartTime.ToLongTimeString() + "\n" + EndTime.ToLongTimeString() + "\n" + count.ToString() + "\n" + orientDiffCount.ToString());
         }
 
         private void uiGetVersionButton_Click(object sender, EventArgs e)
@@ -764,6 +771,7 @@ namespace Gimapi32_test_cs
             Gimapi32.gmDBBrowsePrivate(0, 1, DbPath.ToString(), DbNameStr.ToString());
 
             int diagCount = 0;
+            var ngsoDiagrams = new StringBuilder();
 
             Gimapi32.GIMNGSOFINDREC lpNGSORec;
             lpNGSORec = new Gimapi32.GIMNGSOFINDREC();
@@ -795,10 +803,13 @@ namespace Gimapi32_test_cs
 
                         foreach (var saInfo in saInfoRec)
                         {
+                            ngsoDiagrams.AppendLine(string.Format("{0} {1} {2} {3}", beamInfoRec.BeamName, beamInfoRec.EmiRcp, diagInfo.DiagType, saInfo.DiagNo));
                         }
                     }
                 }
             }
+
+            MessageBox.Show(ngsoDiagrams.ToString());
         }
 
         private void uiLoadGSOPattern_Click(object sender, EventArgs e)
