@@ -151,13 +151,19 @@ static void db_path(char *path, size_t size, const char *name, const char *locat
     snprintf(path, size, "%s%s%s", location ? location : "", location && *location ? "/" : "", name ? name : "");
 }
 
-/* Prepares "SELECT what FROM from WHERE ...": every field that holds a value equals its column */
+/* A field that holds a value, and isn't the one listed, is a search term */
+static int is_term(const FIELD *field)
+{
+    return trimmed_length(field->value) > 0 && !(field->item && is_list(field->value));
+}
+
+/* Prepares "SELECT what FROM from WHERE ...": every search term equals its column */
 static sqlite3_stmt *prepare_search(sqlite3 *db, const char *what, const char *from, const FIELD *fields, int count, const char *extra)
 {
     char sql[1024];
     int length = snprintf(sql, sizeof sql, "SELECT %s FROM %s WHERE 1", what, from);
     for (int i = 0; i < count; i++)
-        if (trimmed_length(fields[i].value) > 0 && !(fields[i].item && is_list(fields[i].value)))
+        if (is_term(&fields[i]))
             length += snprintf(sql + length, sizeof sql - length, " AND %s = ?", fields[i].column);
     if (extra)
         snprintf(sql + length, sizeof sql - length, " AND %s", extra);
@@ -166,7 +172,7 @@ static sqlite3_stmt *prepare_search(sqlite3 *db, const char *what, const char *f
         return NULL;
     int bound = 0;
     for (int i = 0; i < count; i++)
-        if (trimmed_length(fields[i].value) > 0 && !(fields[i].item && is_list(fields[i].value)))
+        if (is_term(&fields[i]))
             sqlite3_bind_text(stmt, ++bound, fields[i].value, trimmed_length(fields[i].value), SQLITE_TRANSIENT);
     return stmt;
 }

@@ -73,7 +73,9 @@ namespace Gimapi32_test_cs.Tests
         {
             File.Delete(bench.InFolder(@"c:\projects\gimsdb_update\grefdb.mdb"));
 
-            Assert.ThrowsAny<Exception>(() => bench.Click("uiGmSetBufferButton_Click"));
+            var error = Assert.ThrowsAny<Exception>(() => bench.Click("uiGmSetBufferButton_Click"));
+
+            Assert.Equal("SqliteException", error.GetType().Name);
         }
 
         [Fact]
