@@ -157,24 +157,45 @@ static int is_term(const FIELD *field)
     return trimmed_length(field->value) > 0 && !(field->item && is_list(field->value));
 }
 
+/* Prepares one statement with text values bound in order, their padding dropped; NULL when it can't */
+static sqlite3_stmt *prepare(sqlite3 *db, const char *sql, const char **values, int count)
+{
+    sqlite3_stmt *stmt = NULL;
+    if (!db || sqlite3_prepare_v2(db, sql, -1, &stmt, NULL) != SQLITE_OK)
+        return NULL;
+    for (int i = 0; i < count; i++)
+        sqlite3_bind_text(stmt, i + 1, values[i], trimmed_length(values[i]), SQLITE_TRANSIENT);
+    return stmt;
+}
+
+/* Steps a statement to its end, keeping the first column of its last row in *rows when asked, and
+ * finalizes it; 0 when it failed or was never prepared */
+static int finish(sqlite3_stmt *stmt, int *rows)
+{
+    int result = SQLITE_MISUSE;
+    while (stmt && (result = sqlite3_step(stmt)) == SQLITE_ROW)
+        if (rows)
+            *rows = sqlite3_column_int(stmt, 0);
+    sqlite3_finalize(stmt);
+    return result == SQLITE_DONE;
+}
+
 /* Prepares "SELECT what FROM from WHERE ...": every search term equals its column */
 static sqlite3_stmt *prepare_search(sqlite3 *db, const char *what, const char *from, const FIELD *fields, int count, const char *extra)
 {
     char sql[1024];
+    const char *terms[9];
+    int bound = 0;
     int length = snprintf(sql, sizeof sql, "SELECT %s FROM %s WHERE 1", what, from);
     for (int i = 0; i < count; i++)
         if (is_term(&fields[i]))
+        {
             length += snprintf(sql + length, sizeof sql - length, " AND %s = ?", fields[i].column);
+            terms[bound++] = fields[i].value;
+        }
     if (extra)
         snprintf(sql + length, sizeof sql - length, " AND %s", extra);
-    sqlite3_stmt *stmt = NULL;
-    if (!db || sqlite3_prepare_v2(db, sql, -1, &stmt, NULL) != SQLITE_OK)
-        return NULL;
-    int bound = 0;
-    for (int i = 0; i < count; i++)
-        if (is_term(&fields[i]))
-            sqlite3_bind_text(stmt, ++bound, fields[i].value, trimmed_length(fields[i].value), SQLITE_TRANSIENT);
-    return stmt;
+    return prepare(db, sql, terms, bound);
 }
 
 /* A field holding "?" lists its distinct items; otherwise the matching diagrams are counted */
@@ -469,22 +490,6 @@ int gmContainerBrowse(int hWnd, char *szContainerName, char *szContainerPath, ch
     return 1;
 }
 
-/* Runs one statement on the diagram's key (or the notice's, for the notice row), values bound in order */
-static int run(sqlite3 *db, const char *sql, const char **values, int count, int *rows)
-{
-    sqlite3_stmt *stmt = NULL;
-    if (sqlite3_prepare_v2(db, sql, -1, &stmt, NULL) != SQLITE_OK)
-        return 0;
-    for (int i = 0; i < count; i++)
-        sqlite3_bind_text(stmt, i + 1, values[i], trimmed_length(values[i]), SQLITE_TRANSIENT);
-    int result;
-    while ((result = sqlite3_step(stmt)) == SQLITE_ROW)
-        if (rows)
-            *rows = sqlite3_column_int(stmt, 0);
-    sqlite3_finalize(stmt);
-    return result == SQLITE_DONE;
-}
-
 int gmDBSaveDiag(int hWnd, GIMFINDRECEX *rec, const char *szName, const char *szLocation, int bFailOnExist, const char *szMessage)
 {
     static const char *KEY = "ntc_id = ? AND beam_name = ? AND emi_rcp = ? AND co_cross = ? AND area_no = ? AND diag_type = ?";
@@ -501,39 +506,29 @@ int gmDBSaveDiag(int hWnd, GIMFINDRECEX *rec, const char *szName, const char *sz
     char sql[256];
     int existing = 0;
     snprintf(sql, sizeof sql, "SELECT count(*) FROM diagram WHERE %s", KEY);
-    int ok = run(db, sql, key, 6, &existing);
+    int ok = finish(prepare(db, sql, key, 6), &existing);
     if (ok && existing && bFailOnExist)
     {
         sqlite3_close(db);
         return GM_DIAG_EXIST;
     }
     snprintf(sql, sizeof sql, "DELETE FROM diagram WHERE %s", KEY);
-    ok = ok && run(db, sql, key, 6, NULL);
+    ok = ok && finish(prepare(db, sql, key, 6), NULL);
 
-    sqlite3_stmt *stmt = NULL;
-    ok = ok && sqlite3_prepare_v2(db, "INSERT INTO diagram VALUES(?, ?, ?, ?, ?, ?, ?, ?, ?, ?)", -1, &stmt, NULL) == SQLITE_OK;
-    if (ok)
+    const char *values[] = { rec->NetworkID, rec->Beam, rec->ER, rec->Polariz, rec->Srv_Area_No, rec->Srv_Area_Name, rec->DiagType,
+                             current.method };
+    sqlite3_stmt *stmt = ok ? prepare(db, "INSERT INTO diagram VALUES(?, ?, ?, ?, ?, ?, ?, ?, ?, ?)", values, 8) : NULL;
+    if (stmt)
     {
-        const char *values[] = { rec->NetworkID, rec->Beam, rec->ER, rec->Polariz, rec->Srv_Area_No, rec->Srv_Area_Name, rec->DiagType,
-                                 current.method };
-        for (int i = 0; i < 8; i++)
-            sqlite3_bind_text(stmt, i + 1, values[i], trimmed_length(values[i]), SQLITE_TRANSIENT);
         sqlite3_bind_int(stmt, 9, current.size);
         sqlite3_bind_blob(stmt, 10, current.data, current.size, SQLITE_TRANSIENT);
-        ok = sqlite3_step(stmt) == SQLITE_DONE;
     }
-    sqlite3_finalize(stmt);
+    ok = ok && finish(stmt, NULL);
 
-    stmt = NULL;
-    ok = ok && sqlite3_prepare_v2(db, "INSERT OR IGNORE INTO notice VALUES(?, ?, ?, ?, ?)", -1, &stmt, NULL) == SQLITE_OK;
-    if (ok)
-    {
-        for (int i = 0; i < 4; i++)
-            sqlite3_bind_text(stmt, i + 1, notice[i], trimmed_length(notice[i]), SQLITE_TRANSIENT);
+    stmt = ok ? prepare(db, "INSERT OR IGNORE INTO notice VALUES(?, ?, ?, ?, ?)", notice, 4) : NULL;
+    if (stmt)
         sqlite3_bind_double(stmt, 5, current.sat_pos);
-        ok = sqlite3_step(stmt) == SQLITE_DONE;
-    }
-    sqlite3_finalize(stmt);
+    ok = ok && finish(stmt, NULL);
     sqlite3_close(db);
     return ok ? GM_OK : DB_ERROR;
 }
