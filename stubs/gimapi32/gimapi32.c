@@ -91,12 +91,14 @@ static struct
     float sat_pos;
 } current;
 
-/* A search term: the record's value, the column it equals, and what a "?" in it lists (NULL: nothing) */
+/* A search term: the record's value, the column it equals, what a "?" in it lists (NULL: nothing),
+ * and the condition that list keeps to (NULL: none) */
 typedef struct
 {
     const char *value;
     const char *column;
     const char *item;
+    const char *list_filter;
 } FIELD;
 
 static void copy_text(char *field, size_t size, const char *value)
@@ -199,7 +201,7 @@ static sqlite3_stmt *prepare_search(sqlite3 *db, const char *what, const char *f
 }
 
 /* A field holding "?" lists its distinct items; otherwise the matching diagrams are counted */
-static int find(const char *from, const FIELD *fields, int count, const char *list_filter, int *pflag)
+static int find(const char *from, const FIELD *fields, int count, int *pflag)
 {
     const FIELD *listed = NULL;
     for (int i = 0; i < count && !listed; i++)
@@ -208,7 +210,7 @@ static int find(const char *from, const FIELD *fields, int count, const char *li
 
     char what[256];
     snprintf(what, sizeof what, listed ? "DISTINCT %s" : "count(*)", listed ? listed->item : "");
-    sqlite3_stmt *stmt = prepare_search(search_db, what, from, fields, count, listed ? list_filter : NULL);
+    sqlite3_stmt *stmt = prepare_search(search_db, what, from, fields, count, listed ? listed->list_filter : NULL);
     if (!stmt)
         return DB_ERROR;
 
@@ -239,7 +241,7 @@ static void diagram_fields(const GIMFINDRECEX *rec, FIELD *fields)
         { rec->Beam, "beam_name", "beam_name || '<' || emi_rcp || '/' || co_cross || '>'" },
         { rec->ER, "emi_rcp", NULL },
         { rec->Polariz, "co_cross", NULL },
-        { rec->Srv_Area_No, "area_no", "area_no || '<' || area_name || '>'" },
+        { rec->Srv_Area_No, "area_no", "area_no || '<' || area_name || '>'", "diag_type = 'SA'" },
         { rec->DiagType, "diag_type", NULL },
     };
     memcpy(fields, all, sizeof all);
@@ -301,7 +303,7 @@ int gmFindDiagEx(int hWnd, GIMFINDRECEX *rec, int *pflag)
 {
     FIELD fields[9];
     diagram_fields(rec, fields);
-    return find(DIAGRAMS, fields, 9, "diag_type = 'SA'", pflag);
+    return find(DIAGRAMS, fields, 9, pflag);
 }
 ORDINAL(42, gmFindDiagEx)
 
@@ -563,6 +565,6 @@ int gmNGsoFindDiag(int hWnd, GIMNGSOFINDREC *rec, int *pflag)
         { rec->SeqNo, "seq_no", NULL },
         { rec->DiagType, "diag_type", "diag_type" },
     };
-    return find(NGSO_DIAGRAMS, fields, 9, NULL, pflag);
+    return find(NGSO_DIAGRAMS, fields, 9, pflag);
 }
 ORDINAL(85, gmNGsoFindDiag)

@@ -33,13 +33,15 @@ namespace Gimapi32_test_cs.Tests
         }
 
         [Fact]
-        public void TheFolderBoxLoadsTheLibraryFromAFolderThatHoldsIt()
+        public void TheLibraryStillAnswersAfterFoldersAreTypedIntoTheFolderBox()
         {
             var textBox = bench.Form.Controls["uiLibraryFolderTextBox"];
 
             textBox.Text = LibraryFolder;
             textBox.Text = bench.Folder;
             textBox.Text = "no such folder";
+
+            Assert.Equal(new[] { "1.0.0" }, bench.Click("uiGetVersionButton_Click"));
         }
 
         [Fact]
@@ -91,6 +93,16 @@ namespace Gimapi32_test_cs.Tests
                 "999000001|SEA_KU|E|C|1|PNG MAINLAND|SA|19\n999000001|SEA_KU|E|C|2|PNG ISLANDS|SA|18",
                 bench.Sqlite("empty.db", "SELECT ntc_id, beam_name, emi_rcp, co_cross, area_no, area_name, diag_type, length(data_block) FROM diagram ORDER BY diag_type, area_no;"));
             Assert.Equal("999000001|PNG|N|PACIFISAT-6|150.5", bench.Sqlite("empty.db", "SELECT * FROM notice;"));
+        }
+
+        [Fact]
+        public void ExportCopiesTheDiagramsOfANoticeWithoutServiceAreas()
+        {
+            bench.Call("Export", 112500125, 999000003, bench.Folder, "gims.db", bench.Folder, "empty.db", false, false);
+
+            var diagram = "SELECT beam_name, emi_rcp, co_cross, area_no, diag_type, method, data_block FROM diagram WHERE ntc_id = {0};";
+            Assert.Equal(bench.Sqlite("gims.db", string.Format(diagram, 112500125)), bench.Sqlite("empty.db", string.Format(diagram, 999000003)));
+            Assert.Equal("999000003|D|N|TESTSAT-125|12.5", bench.Sqlite("empty.db", "SELECT * FROM notice;"));
         }
 
         [Fact]
