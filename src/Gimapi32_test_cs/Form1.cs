@@ -90,6 +90,7 @@ namespace Gimapi32_test_cs
                 int x2 = 0;
 
                 Gimapi32.gmCOGetInfo(ref localGmRec, ref xlongNom, oFlags, ref x1, ref x2);
+                Gimapi32.gmExit();
                 MessageBox.Show(string.Format("Sat. Pos = {0}\nMethod = {1}\nBoresights = {2}\nContours = {3}",
                     xlongNom, oFlags, x1, x2));
             }
@@ -133,7 +134,7 @@ namespace Gimapi32_test_cs
             // existing folder that contains gimapi32.dll.
             if (Directory.Exists(trimmedText) && File.Exists(Path.Combine(trimmedText, gimsApiLibraryName)))
             {
-                SetDllDirectory(uiLibraryFolderTextBox.Text);
+                SetDllDirectory(trimmedText);
                 Gimapi32.gmInit(0,0,0,0);
                 Gimapi32.gmExit();
                 SetDllDirectory("");
@@ -505,6 +506,10 @@ namespace Gimapi32_test_cs
             {
                 System.Windows.Forms.MessageBox.Show(ae.Message);
             }
+            finally
+            {
+                Gimapi32.gmExit();
+            }
 
             this.Cursor = Cursors.Default;
         }
@@ -555,9 +560,9 @@ namespace Gimapi32_test_cs
                     int ntc_id = Convert.ToInt32(m.Groups[1].ToString());
                     retVal.Add(ntc_id);
                 }
-            }
 
-            Gimapi32.gmFreeBuffer();
+                Gimapi32.gmFreeBuffer();
+            }
 
             Gimapi32.gmExit();
 
@@ -637,6 +642,7 @@ namespace Gimapi32_test_cs
                 // get the Ellipse description from Db
                 System.Text.StringBuilder pattern = new StringBuilder(13);
                 Gimapi32.gmCOGetEllipse(ref findrec, ref lat, ref lon, ref maj, ref min, ref orient, ref rot, ref rot_acc, ref pnt_acc, pattern);
+                Gimapi32.gmFreeBuffer();
 
                 float SpsOrient = SpsReader.GetFloat(SpsReader.GetOrdinal("orient"));
                 if (SpsOrient != orient)
@@ -809,6 +815,8 @@ namespace Gimapi32_test_cs
                 }
             }
 
+            Gimapi32.gmExit();
+
             MessageBox.Show(ngsoDiagrams.ToString());
         }
 
@@ -849,6 +857,7 @@ namespace Gimapi32_test_cs
             if (Gimapi32.gmFindDiagEx(0, ref findrec, ref m_nDiagCount) <= 0)
             {
                 MessageBox.Show("Diagram not found");
+                Gimapi32.gmExit();
                 return;
             }
 
@@ -875,6 +884,8 @@ namespace Gimapi32_test_cs
             var gains = new double[ptCount];
 
             Gimapi32.gmPatternGetPoints(ref findrec, angles, gains);
+            Gimapi32.gmFreeBuffer();
+            Gimapi32.gmExit();
 
             ShowPatternInExcel(angles, gains);
         }

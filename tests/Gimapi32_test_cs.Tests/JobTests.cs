@@ -127,6 +127,14 @@ namespace Gimapi32_test_cs.Tests
         }
 
         [Fact]
+        public void RetrieveAllNoticeIdsGivesTheNoticeOfEachNetwork()
+        {
+            var noticeIds = (System.Collections.Generic.List<int>)bench.Call("RetrieveAllNoticeIds", bench.Folder, "gims.db");
+
+            Assert.Equal(new[] { 112500125, 117500026, 121061802 }, noticeIds.OrderBy(id => id));
+        }
+
+        [Fact]
         public void CompareEllipsesCountsTheRowsAndTheDifferingOrientations()
         {
             var lines = bench.Click("uiCompareEllipseButton_Click").Single().Split('\n');
