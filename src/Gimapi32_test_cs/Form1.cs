@@ -82,17 +82,17 @@ namespace Gimapi32_test_cs
                 var localGmRec = new Gimapi32.GIMFINDRECEX();
                 Gimapi32.gmSetBuffer(ref localGmRec, dataBlock, dataSize, 1, (string)reader["method"],(float)reader["long_nom"]);
                 
-                var xlongNom = (float)0.0;
+                var satPos = (float)0.0;
                 const int ElemCount = 3;
-                // The flags buffer holds 3 characters.
-                var oFlags = new StringBuilder(ElemCount);
-                int x1 = 0;
-                int x2 = 0;
+                // The method buffer holds 3 characters.
+                var method = new StringBuilder(ElemCount);
+                int numBoresights = 0;
+                int numContours = 0;
 
-                Gimapi32.gmCOGetInfo(ref localGmRec, ref xlongNom, oFlags, ref x1, ref x2);
+                Gimapi32.gmCOGetInfo(ref localGmRec, ref satPos, method, ref numBoresights, ref numContours);
                 Gimapi32.gmExit();
                 MessageBox.Show(string.Format("Sat. Pos = {0}\nMethod = {1}\nBoresights = {2}\nContours = {3}",
-                    xlongNom, oFlags, x1, x2));
+                    satPos, method, numBoresights, numContours));
             }
         }
 
@@ -226,9 +226,8 @@ namespace Gimapi32_test_cs
 
         private void uiCheckDiagExistBtn_Click(object sender, EventArgs e)
         {
-            // Despite the name, this holds true when the gain contour diagram is found.
-            var gainContourDiagDoesntExist = CheckGainContourDiagramExist(117500026, "PNG", "N", "PACIFISAT-6", "SEA_KU", "E", "C");
-            MessageBox.Show("Diag found = " + gainContourDiagDoesntExist.ToString());
+            var gainContourDiagExist = CheckGainContourDiagramExist(117500026, "PNG", "N", "PACIFISAT-6", "SEA_KU", "E", "C");
+            MessageBox.Show("Diag found = " + gainContourDiagExist.ToString());
 
             var aggsoDiagExist = CheckAGGSODiagramExist(117500026, "PNG", "N", "PACIFISAT-6", "SEA_KU", "E", "C");
             MessageBox.Show("Diag found = " + aggsoDiagExist.ToString());
@@ -592,7 +591,7 @@ namespace Gimapi32_test_cs
             // The SPS database is opened through Jet with an empty password for the admin user.
             _conn_Sps.ConnectionString = String.Format("Provider=Microsoft.Jet.OLEDB.4.0; " + "Data Source={0}; User Id=admin; Password=", "<SPS_DB_PATH>");
             _conn_Sps.Open();
-            var lambda_search = 
+            var ellipseSearch = 
 @"
         SELECT DISTINCT notice.ntc_id, adm, ntf_rsn, sat_name, long_nom, ntf_rsn,
                          s_beam.emi_rcp, beam_name, beamlet, bore_long, bore_lat, maj_axis, 
@@ -605,7 +604,7 @@ namespace Gimapi32_test_cs
               ant_type.apl_name <> 'composite'
         ORDER BY sat_name ;";
         OleDbCommand cmd_Sps = _conn_Sps.CreateCommand();
-            cmd_Sps.CommandText = lambda_search;
+            cmd_Sps.CommandText = ellipseSearch;
             OleDbDataReader SpsReader = cmd_Sps.ExecuteReader();
 
             int count = 0;
@@ -715,9 +714,9 @@ namespace Gimapi32_test_cs
                 int result = Gimapi32.gmGetListItem(0, i, DTField);
                 if (result != 0)
                 {
-                    var robustRec = new BeamInfo();
-                    robustRec.DiagType = DTField.ToString().Trim();
-                    diagTypes.Add(robustRec);
+                    var diagTypeRec = new BeamInfo();
+                    diagTypeRec.DiagType = DTField.ToString().Trim();
+                    diagTypes.Add(diagTypeRec);
                 }
             }
 
@@ -729,13 +728,13 @@ namespace Gimapi32_test_cs
             saNos = new List<BeamInfo>();
             for (int i = 0; i < saCount; i++)
             {
-                StringBuilder DTField = new StringBuilder(100);
-                int result = Gimapi32.gmGetListItem(0, i, DTField);
+                StringBuilder saField = new StringBuilder(100);
+                int result = Gimapi32.gmGetListItem(0, i, saField);
                 if (result != 0)
                 {
-                    var robustRec = new BeamInfo();
-                    parseSaString(DTField.ToString(), out robustRec.DiagNo);
-                    saNos.Add(robustRec);
+                    var saRec = new BeamInfo();
+                    parseSaString(saField.ToString(), out saRec.DiagNo);
+                    saNos.Add(saRec);
                 }
             }
 
@@ -754,14 +753,11 @@ namespace Gimapi32_test_cs
 
         private void uiNgsoDiagramsList_Click(object sender, EventArgs e)
         {
-            var DbNameStr = new StringBuilder(190);
-            var DbPath = new StringBuilder(70);
-            var DummyStr = new StringBuilder(190);
+            var dbLocation = new StringBuilder(190);
+            var dbName = new StringBuilder(70);
+            var dummyStr = new StringBuilder(190);
 
-            // By the argument order used in uiGmNoticeExport_Click, DbNameStr receives the
-            // location and DbPath the name. They are then passed to gmDBBrowsePrivate as name,
-            // then location, which matches Export.
-            if (Gimapi32.gmContainerBrowse(0, DummyStr, DbNameStr, DbPath) == 0)
+            if (Gimapi32.gmContainerBrowse(0, dummyStr, dbLocation, dbName) == 0)
                 return;
 
             var ntcIdDialog = new InputDialog("Enter notice ID ");
@@ -774,7 +770,7 @@ namespace Gimapi32_test_cs
             Gimapi32.gmInit(0, 0, 0, 0);
 
             // Find the notice in private DB
-            Gimapi32.gmDBBrowsePrivate(0, 1, DbPath.ToString(), DbNameStr.ToString());
+            Gimapi32.gmDBBrowsePrivate(0, 1, dbName.ToString(), dbLocation.ToString());
 
             int diagCount = 0;
             var ngsoDiagrams = new StringBuilder();
@@ -822,17 +818,17 @@ namespace Gimapi32_test_cs
 
         private void uiLoadGSOPattern_Click(object sender, EventArgs e)
         {
-            var DbNameStr = new StringBuilder(190);
-            var DbPath = new StringBuilder(70);
-            var DummyStr = new StringBuilder(190);
+            var dbLocation = new StringBuilder(190);
+            var dbName = new StringBuilder(70);
+            var dummyStr = new StringBuilder(190);
 
-            if (Gimapi32.gmContainerBrowse(0, DummyStr, DbNameStr, DbPath) == 0)
+            if (Gimapi32.gmContainerBrowse(0, dummyStr, dbLocation, dbName) == 0)
                 return;
 
             Gimapi32.gmInit(0, 0, 0, 0);
 
             // Find the notice in private DB
-            Gimapi32.gmDBBrowsePrivate(0, 1, DbPath.ToString(), DbNameStr.ToString());
+            Gimapi32.gmDBBrowsePrivate(0, 1, dbName.ToString(), dbLocation.ToString());
 
             // Where to store the result of gmFindDiagEx
             var m_nDiagCount = 0;
@@ -928,8 +924,8 @@ namespace Gimapi32_test_cs
 
             // GetTempFileName creates an empty .tmp file. Appending ".xls" gives a separate name
             // such as "tmpA1.tmp.xls", and xlExcel8 writes the matching .xls format.
-            var ad = Path.GetTempFileName() + ".xls";
-            wb.SaveAs(ad, Excel.XlFileFormat.xlExcel8,
+            var workbookPath = Path.GetTempFileName() + ".xls";
+            wb.SaveAs(workbookPath, Excel.XlFileFormat.xlExcel8,
                       System.Type.Missing, System.Type.Missing, System.Type.Missing,
                       System.Type.Missing, Excel.XlSaveAsAccessMode.xlNoChange,
                       System.Type.Missing, System.Type.Missing, System.Type.Missing,
@@ -937,7 +933,7 @@ namespace Gimapi32_test_cs
             wb.Close(System.Type.Missing, System.Type.Missing, System.Type.Missing);
             // The workbook is closed first, so the saved file is opened afresh through its file
             // association.
-            Process.Start(ad);
+            Process.Start(workbookPath);
         }
 
         #endregion
