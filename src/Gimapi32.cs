@@ -51,9 +51,7 @@ internal static class Gimapi32
     public const Int32 GM_DIAG_EXIST = -40;
     /// <summary>
     /// Each length counts the terminating null, because a ByValTStr field keeps at most SizeConst-1
-    /// characters. For example, ADM_LEN 4 leaves 3 characters and NETNAME_LEN 31 leaves 30. Most
-    /// struct fields repeat these values as literals, so changing a constant here does not resize
-    /// those fields.
+    /// characters. For example, ADM_LEN 4 leaves 3 characters and NETNAME_LEN 31 leaves 30.
     /// </summary>
     public const Int32 TRANSID_LEN = 10;
     public const Int32 ADM_LEN = 4;
@@ -260,17 +258,17 @@ internal static class Gimapi32
         /// <summary>
         /// The ADM (Advanced Publication Information System) reference. 
         /// </summary>
-        [MarshalAs(UnmanagedType.ByValTStr, SizeConst = 4)]
+        [MarshalAs(UnmanagedType.ByValTStr, SizeConst = ADM_LEN)]
         public string Adm;
         /// <summary>
         /// The name of the satellite network.
         /// </summary>
-        [MarshalAs(UnmanagedType.ByValTStr, SizeConst = 31)]
+        [MarshalAs(UnmanagedType.ByValTStr, SizeConst = NETNAME_LEN)]
         public string NetName;
         /// <summary>
         /// Reason for coordination or plan entry (V13.79)  
         /// </summary>
-        [MarshalAs(UnmanagedType.ByValTStr, SizeConst = 2)]
+        [MarshalAs(UnmanagedType.ByValTStr, SizeConst = REASON_LEN)]
         public string Reason;
         /// <summary> 
         /// The Network ID of the diagramme (V13.79)
@@ -285,12 +283,12 @@ internal static class Gimapi32
         /// <summary>
         /// Attribute of the beam E - Existing beam or R - Required beam
         /// </summary>
-        [MarshalAs(UnmanagedType.ByValTStr, SizeConst = 2)]
+        [MarshalAs(UnmanagedType.ByValTStr, SizeConst = ER_LEN)]
         public string ER;
         /// <summary>
         /// The polarisation of the beam (C - Circular polarisation, X - Linear Polarisation)
         /// </summary>
-        [MarshalAs(UnmanagedType.ByValTStr, SizeConst = 2)]
+        [MarshalAs(UnmanagedType.ByValTStr, SizeConst = POLARIZ_LEN)]
         public string Polariz;
         /// <summary>
         /// The service area number for the diagramme/beam.
@@ -305,7 +303,7 @@ internal static class Gimapi32
         /// <summary> 
         /// Diagramme type - CO, GSO, SA, ES, SS
         /// </summary>
-        [MarshalAs(UnmanagedType.ByValTStr, SizeConst = 5)]
+        [MarshalAs(UnmanagedType.ByValTStr, SizeConst = DIAGTYPE_LEN)]
         public string DiagType;
         /// <summary>
         /// Reserved area not used by calling function
@@ -347,17 +345,17 @@ internal static class Gimapi32
         /// <summary> 
         /// The ADM (Advanced Publication Information System) reference.
         /// </summary>
-        [MarshalAs(UnmanagedType.ByValTStr, SizeConst = 4)]
+        [MarshalAs(UnmanagedType.ByValTStr, SizeConst = ADM_LEN)]
         public string Adm;
         /// <summary>
         /// The network name of the satellite network.
         /// </summary>
-        [MarshalAs(UnmanagedType.ByValTStr, SizeConst = 31)]
+        [MarshalAs(UnmanagedType.ByValTStr, SizeConst = NETNAME_LEN)]
         public string NetName;
         /// <summary>
         /// Reason for coordination or plan entry(V13.79)  
         /// </summary>
-        [MarshalAs(UnmanagedType.ByValTStr, SizeConst = 2)]
+        [MarshalAs(UnmanagedType.ByValTStr, SizeConst = REASON_LEN)]
         public string Reason;
         /// <summary>
         /// The Network ID of the diagrammev
@@ -372,7 +370,7 @@ internal static class Gimapi32
         /// <summary>
         /// Attribute of the beam E - Existing beam or R - Required beam
         /// </summary>
-        [MarshalAs(UnmanagedType.ByValTStr, SizeConst = 2)]
+        [MarshalAs(UnmanagedType.ByValTStr, SizeConst = ER_LEN)]
         public string ER;
         /// <summary>
         /// The sequence number referenced with the results produced in GIM-NGSO are designed to have a unique identifier – the 
@@ -391,7 +389,7 @@ internal static class Gimapi32
         /// <summary>
         /// Diagramme type 
         /// </summary>
-        [MarshalAs(UnmanagedType.ByValTStr, SizeConst = 6)]
+        [MarshalAs(UnmanagedType.ByValTStr, SizeConst = NGSO_DIAGTYPE_LEN)]
         public string DiagType;
         /// <summary>
         /// Reserved area not used by calling function

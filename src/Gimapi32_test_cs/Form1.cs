@@ -80,12 +80,10 @@ namespace Gimapi32_test_cs
                 Gimapi32.gmInit(0,0,0,0);
 
                 var localGmRec = new Gimapi32.GIMFINDRECEX();
-                Gimapi32.gmSetBuffer(ref localGmRec, dataBlock, dataSize, 1, (string)reader["method"],(float)reader["long_nom"]);
+                Gimapi32.gmSetBuffer(ref localGmRec, dataBlock, dataSize, Gimapi32.CO_DIAG_FLAG, (string)reader["method"],(float)reader["long_nom"]);
                 
                 var satPos = (float)0.0;
-                const int ElemCount = 3;
-                // The method buffer holds 3 characters.
-                var method = new StringBuilder(ElemCount);
+                var method = new StringBuilder(Gimapi32.METHOD_LEN);
                 int numBoresights = 0;
                 int numContours = 0;
 
@@ -448,9 +446,9 @@ namespace Gimapi32_test_cs
                     // And save to TGT DB
                     m_nRetVal = Gimapi32.gmDBSaveDiag(0, ref gmfrSrc, aTargetDbName, aTargetDbLocation,
                                                       anIsOverwriteDiagram ? 0 : 1, "");
-                    // -40 is tolerated so that a diagram that may not be overwritten does not
-                    // abort the rest of the export.
-                    if (m_nRetVal != 0 && m_nRetVal != -40 /*-40 == ERROR_OVERWRITTING_NOT_ALLOWED*/)
+                    // GM_DIAG_EXIST is tolerated so that a diagram that may not be overwritten does
+                    // not abort the rest of the export.
+                    if (m_nRetVal != 0 && m_nRetVal != Gimapi32.GM_DIAG_EXIST)
                     {
                         throw new ApplicationException(
                             String.Format("Failed to save diagram with error code {0}", m_nRetVal));
@@ -466,8 +464,8 @@ namespace Gimapi32_test_cs
         {
             MessageBox.Show("Choose a source database");
 
-            var srcDbLocation = new StringBuilder(190);
-            var srcDbName = new StringBuilder(70);
+            var srcDbLocation = new StringBuilder(Gimapi32.GM_MAX_DB_FOLDER_LEN);
+            var srcDbName = new StringBuilder(Gimapi32.GM_MAX_DB_NAME_LEN);
             var dummyStr = new StringBuilder(190);
 
             // A zero result from the browse ends the handler without exporting.
@@ -486,8 +484,8 @@ namespace Gimapi32_test_cs
 
             MessageBox.Show("Choose a target database");
 
-            var tgtDbLocation = new StringBuilder(190);
-            var tgtDbName = new StringBuilder(70);
+            var tgtDbLocation = new StringBuilder(Gimapi32.GM_MAX_DB_FOLDER_LEN);
+            var tgtDbName = new StringBuilder(Gimapi32.GM_MAX_DB_NAME_LEN);
 
             if (Gimapi32.gmContainerBrowse(0, dummyStr, tgtDbLocation, tgtDbName) == 0)
                 return;
@@ -639,7 +637,7 @@ namespace Gimapi32_test_cs
                 float orient = 0;
 
                 // get the Ellipse description from Db
-                System.Text.StringBuilder pattern = new StringBuilder(13);
+                System.Text.StringBuilder pattern = new StringBuilder(Gimapi32.ELL_PATTERN_LEN);
                 Gimapi32.gmCOGetEllipse(ref findrec, ref lat, ref lon, ref maj, ref min, ref orient, ref rot, ref rot_acc, ref pnt_acc, pattern);
                 Gimapi32.gmFreeBuffer();
 
@@ -663,7 +661,7 @@ namespace Gimapi32_test_cs
 
         private void uiGetVersionButton_Click(object sender, EventArgs e)
         {
-            var version = new StringBuilder(30);
+            var version = new StringBuilder(Gimapi32.GIMAPIVERSION_LEN);
             Gimapi32.gmGetGIMAPIVersion(version);
 
             // The version string needs at least 11 characters. The two characters at index 9 are
@@ -753,8 +751,8 @@ namespace Gimapi32_test_cs
 
         private void uiNgsoDiagramsList_Click(object sender, EventArgs e)
         {
-            var dbLocation = new StringBuilder(190);
-            var dbName = new StringBuilder(70);
+            var dbLocation = new StringBuilder(Gimapi32.GM_MAX_DB_FOLDER_LEN);
+            var dbName = new StringBuilder(Gimapi32.GM_MAX_DB_NAME_LEN);
             var dummyStr = new StringBuilder(190);
 
             if (Gimapi32.gmContainerBrowse(0, dummyStr, dbLocation, dbName) == 0)
@@ -818,8 +816,8 @@ namespace Gimapi32_test_cs
 
         private void uiLoadGSOPattern_Click(object sender, EventArgs e)
         {
-            var dbLocation = new StringBuilder(190);
-            var dbName = new StringBuilder(70);
+            var dbLocation = new StringBuilder(Gimapi32.GM_MAX_DB_FOLDER_LEN);
+            var dbName = new StringBuilder(Gimapi32.GM_MAX_DB_NAME_LEN);
             var dummyStr = new StringBuilder(190);
 
             if (Gimapi32.gmContainerBrowse(0, dummyStr, dbLocation, dbName) == 0)
