@@ -82,7 +82,7 @@ namespace Gimapi32_test_cs
                 var localGmRec = new Gimapi32.GIMFINDRECEX();
                 Gimapi32.gmSetBuffer(ref localGmRec, dataBlock, dataSize, Gimapi32.CO_DIAG_FLAG, (string)reader["method"],(float)reader["long_nom"]);
                 
-                var satPos = (float)0.0;
+                var satPos = 0f;
                 var method = new StringBuilder(Gimapi32.METHOD_LEN);
                 int numBoresights = 0;
                 int numContours = 0;
@@ -355,7 +355,7 @@ namespace Gimapi32_test_cs
             {
                 // An entry like "NAME<E/C>" gives beam "NAME", flag "E" and polarisation "C". Each
                 // of the last two must be a single character.
-                var m2 = new Regex(@"(.*)<(.)/(.)>", RegexOptions.IgnoreCase).Match(beam.ToString());
+                var m2 = new Regex(@"(.*)<(.)/(.)>", RegexOptions.IgnoreCase).Match(beam);
 
                 // Now intialize with the corresponding value
                 gmfrSrc.Beam = m2.Groups[1].ToString();
@@ -623,7 +623,7 @@ namespace Gimapi32_test_cs
 
                 m_nRetVal = Gimapi32.gmFindDiagEx(0, ref findrec, ref m_nDiagCount);
 
-                var retVal = Gimapi32.gmGetDiagDataEx(0, ref findrec);
+                Gimapi32.gmGetDiagDataEx(0, ref findrec);
 
                 // let`s get the ellipse data from db
                 // Zero values for unknown values
@@ -791,7 +791,7 @@ namespace Gimapi32_test_cs
 
                 foreach (var diagInfo in diagInfoRec)
                 {
-                    Gimapi32.gmNGsoSetFind(out lpNGSORec, aNtcId.ToString(), null, null, null, beamInfoRec.BeamName,
+                    Gimapi32.gmNGsoSetFind(out lpNGSORec, aNtcId, null, null, null, beamInfoRec.BeamName,
                                            beamInfoRec.EmiRcp, "?", null, diagInfo.DiagType);
 
                     var saCount = Gimapi32.gmNGsoFindDiag(0, ref lpNGSORec, out diagCount);
@@ -858,7 +858,7 @@ namespace Gimapi32_test_cs
             // if diagram found, load it to memory
             Gimapi32.gmGetDiagDataEx(0, ref findrec);
 
-            var satPos = (float)0.0;
+            var satPos = 0f;
             double minAngle = 0.0,
                 maxAngle = 0.0,
                 minGain = 0.0,
@@ -911,7 +911,7 @@ namespace Gimapi32_test_cs
 
             Excel.ChartObjects xlCharts = (Excel.ChartObjects)ws.ChartObjects(Type.Missing);
             // The arguments are left, top, width and height in points.
-            Excel.ChartObject myChart = (Excel.ChartObject)xlCharts.Add(240, 90, 468, 315);
+            Excel.ChartObject myChart = xlCharts.Add(240, 90, 468, 315);
             Excel.Chart chartPage = myChart.Chart;
 
             chartPage.ChartType = Excel.XlChartType.xlXYScatterLines;
