@@ -627,18 +627,18 @@ namespace Gimapi32_test_cs
 
                 // let`s get the ellipse data from db
                 // Zero values for unknown values
-                float maj = 0;
-                float min = 0;
+                float minorAxis = 0;
+                float majorAxis = 0;
                 float lat = 0;
                 float lon = 0;
-                float rot = 0;
-                float rot_acc = 0;
-                float pnt_acc = 0;
+                float rotationError = 0;
+                float pointingError = 0;
+                float beamlet = 0;
                 float orient = 0;
 
                 // get the Ellipse description from Db
                 System.Text.StringBuilder pattern = new StringBuilder(Gimapi32.ELL_PATTERN_LEN);
-                Gimapi32.gmCOGetEllipse(ref findrec, ref lat, ref lon, ref maj, ref min, ref orient, ref rot, ref rot_acc, ref pnt_acc, pattern);
+                Gimapi32.gmCOGetEllipse(ref findrec, ref lat, ref lon, ref minorAxis, ref majorAxis, ref orient, ref rotationError, ref pointingError, ref beamlet, pattern);
                 Gimapi32.gmFreeBuffer();
 
                 float SpsOrient = SpsReader.GetFloat(SpsReader.GetOrdinal("orient"));
